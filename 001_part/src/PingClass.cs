@@ -1,0 +1,37 @@
+namespace Cping
+{
+    using System;
+    using System.Configuration;
+    using Pings;
+
+    class Program
+    {
+        static void Main(string[] args)
+        {
+            Console.WriteLine("Ctrl + C で終了します。");
+            if (args.Length == 0)
+            {
+                var ip = ConfigurationManager.AppSettings["IP"];
+                args = ip.Split(new char[] { ',' });
+            }
+
+            try
+            {
+                PingClass ping = new PingClass();
+                ping.Pings(args);
+                int i = ping.WaitPing();
+
+                var results = ping.Results;
+
+                foreach (Pings.PingEventArgs item in results)
+                {
+                    Console.WriteLine(item.Address + ":" + item.Reply.Status);
+                }
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine(e.StackTrace);
+            }
+        }
+    }
+}
