@@ -34,6 +34,14 @@ namespace Cping.Tests
 		}
 
 		[Fact]
+		public void ProgramReportsAnAddressThatCannotBeResolvedAndTheOthers()
+		{
+			string output = RunProgram("no.such.host.invalid ::1");
+			Assert.Contains("no.such.host.invalid:Unknown", output);
+			Assert.Contains("::1:Success", output);
+		}
+
+		[Fact]
 		public void ProgramPingsTheConfiguredAddressesWhenNoneIsGiven()
 		{
 			string output = RunProgram("");

@@ -25,7 +25,7 @@ namespace Cping
 
                 foreach (Pings.PingEventArgs item in results)
                 {
-                    Console.WriteLine(item.Address + ":" + item.Reply.Status);
+                    Console.WriteLine(item.Address + ":" + (item.Reply == null ? "Unknown" : item.Reply.Status.ToString()));
                 }
             }
             catch (Exception e)

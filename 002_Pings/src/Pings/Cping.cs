@@ -29,7 +29,17 @@ namespace Pings
 		{
 			while(true)
 			{
-				PingReply reply = ping.Send(address, 20, data, options);
+				PingReply reply;
+				try
+				{
+					reply = ping.Send(address, 20, data, options);
+				}
+				catch(Exception)
+				{
+					// the address could not be resolved or sent to: end with no reply
+					ThrowPingEnd(null);
+					break;
+				}
 				if(reply.Status == IPStatus.Success || count > 3)
 				{
 					ThrowPingEnd(reply);
