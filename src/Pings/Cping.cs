@@ -37,19 +37,19 @@ namespace Pings
 				catch(Exception)
 				{
 					// the address could not be resolved or sent to: end with no reply
-					ThrowPingEnd(null);
+					OnPingEnded(null);
 					break;
 				}
 				if(reply.Status == IPStatus.Success || count > 3)
 				{
-					ThrowPingEnd(reply);
+					OnPingEnded(reply);
 					break;
 				}
 				count++;
 			}
 		}
 
-		private void ThrowPingEnd(PingReply reply)
+		private void OnPingEnded(PingReply reply)
 		{
 			if(PingEnded != null)
 			{
