@@ -19,11 +19,9 @@ namespace Cping
             {
                 PingClass ping = new PingClass();
                 ping.Pings(args);
-                int i = ping.WaitPing();
+                ping.WaitPing();
 
-                var results = ping.Results;
-
-                foreach (Pings.PingEventArgs item in results)
+                foreach (Pings.PingEventArgs item in ping.Results)
                 {
                     Console.WriteLine(item.Address + ":" + (item.Reply == null ? "Unknown" : item.Reply.Status.ToString()));
                 }
